@@ -48,9 +48,9 @@ namespace Dalrarel.ColorPickers
 		public int Value{
 			get { return _value;}
 			set{
-				// Both bounds are exclusive: with Min 0 and Max 100, only 1 to 99 are accepted and
+				// Both bounds are inclusive: with Min 0 and Max 100, 0 to 100 are accepted and
 				// other values are silently ignored.
-				if(value < _max && value > _min)
+				if(value <= _max && value >= _min)
 				{
 					_value = value;
 		
