@@ -99,13 +99,13 @@ namespace Dalrarel.ColorPickers
 			tb.ForeColor = Color.Red;
 			tb.LineColor = Color.Blue;
 			Bitmap b = Render(tb);
-			Assert.Equal(Color.Red.ToArgb(), b.GetPixel(1, 10).ToArgb());
-			Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(200, 22).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), b.GetPixel(0, 10).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(201, 22).ToArgb());
 			Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(198, 20).ToArgb());
 			tb.BorderWidth = 0;
 			tb.Max = 240;
 			b = Render(tb);
-			Assert.NotEqual(Color.Red.ToArgb(), b.GetPixel(1, 10).ToArgb());
+			Assert.NotEqual(Color.Red.ToArgb(), b.GetPixel(0, 10).ToArgb());
 			Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(200, 25).ToArgb());
 			Assert.NotEqual(Color.Blue.ToArgb(), b.GetPixel(200, 23).ToArgb());
 		}
