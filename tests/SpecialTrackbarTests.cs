@@ -28,6 +28,16 @@ namespace Dalrarel.ColorPickers
 			return true;
 		}
 
+		static Bitmap WithCaption(SpecialTrackbar tb, Bitmap bare, string text)
+		{
+			Bitmap b = (Bitmap)bare.Clone();
+			StringFormat f = new StringFormat();
+			f.Alignment = StringAlignment.Center;
+			using (Graphics g = Graphics.FromImage(b))
+				g.DrawString(text, tb.Font, new SolidBrush(tb.ForeColor), new RectangleF(0, 6, tb.Width, 6 + tb.Font.Height), f);
+			return b;
+		}
+
 		[Fact]
 		public void ValueFromCodeMovesTheHandleWithinMinAndMax()
 		{
@@ -123,16 +133,6 @@ namespace Dalrarel.ColorPickers
 			Assert.True(Same(WithCaption(tb, bare, "25%"), Render(tb)));
 			tb.ShowPercent = false;
 			Assert.True(Same(WithCaption(tb, bare, "50"), Render(tb)));
-		}
-
-		static Bitmap WithCaption(SpecialTrackbar tb, Bitmap bare, string text)
-		{
-			Bitmap b = (Bitmap)bare.Clone();
-			StringFormat f = new StringFormat();
-			f.Alignment = StringAlignment.Center;
-			using (Graphics g = Graphics.FromImage(b))
-				g.DrawString(text, tb.Font, new SolidBrush(tb.ForeColor), new RectangleF(0, 6, tb.Width, 6 + tb.Font.Height), f);
-			return b;
 		}
 
 		[Fact]
