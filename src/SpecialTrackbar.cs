@@ -17,7 +17,7 @@ namespace Dalrarel.ColorPickers
 		public int Alpha {
 			get{ return _a;}
 			set{
-				if(value > 0 && value < 256){
+				if(value >= 0 && value < 256){
 					_a = value;
 					Invalidate();
 				}
@@ -55,9 +55,9 @@ namespace Dalrarel.ColorPickers
 					_value = value;
 		
 					Invalidate();
-					// Handle position scales the value across the width minus 2. Example: value
-					// 50, width 250, range 100 gives Left = 124.
-					pt.Left = _value * (Width - 2) / (_max - _min);
+					// Handle center sits on the track where End reads this value back. Example: Min
+					// 0, range 100, width 250, border 5: value 50 puts the center at 10 + 117.5.
+					pt.Left = Convert.ToInt32((decimal)(_value - _min) * (Width - 10 - _BorderWidth) / (_max - _min)) + 5 + _BorderWidth - pt.ClientRectangle.Width / 2;
 				}
 			}
 		}
@@ -142,8 +142,8 @@ namespace Dalrarel.ColorPickers
 		
 		/// <summary>
 		/// Inverts the handle position into a value over the track width. Example: width 250,
-		/// border 5, range 100 gives 2.35 pixels per unit; a handle center at x = 127 gives (127 -
-		/// 10) / 2.35 ≈ 50.
+		/// border 5, range 100 gives 2.35 pixels per unit; a handle center at x = 127 gives Min +
+		/// (127 - 10) / 2.35 ≈ Min + 50, kept within Min and Max.
 		/// </summary>
 		private void End()
 		{
@@ -156,17 +156,17 @@ namespace Dalrarel.ColorPickers
 			v = (decimal)width / (decimal)i;
 			
 
-					if(Convert.ToInt16((decimal)(pt.Left - _BorderWidth - 5 + pt.ClientRectangle.Width / 2) / v) != _value)
+					int value = Math.Max(_min, Math.Min(_max, _min + Convert.ToInt32((decimal)(pt.Left - _BorderWidth - 5 + pt.ClientRectangle.Width / 2) / v)));
+					if(value != _value)
 					{
-						// Writes the field directly, so the range check in Value is bypassed.
-						_value = Convert.ToInt16((decimal)(pt.Left - _BorderWidth - 5 + pt.ClientRectangle.Width / 2) / v);
+						_value = value;
 						Invalidate();
 					}
 		}
 		protected override void OnResize(EventArgs e)
 		{
-		
-			pt.Left = _value * (Width - 2) / (_max - _min);
+			base.OnResize(e);
+			pt.Left = Convert.ToInt32((decimal)(_value - _min) * (Width - 10 - _BorderWidth) / (_max - _min)) + 5 + _BorderWidth - pt.ClientRectangle.Width / 2;
 			pt.Top = Height / 2;
 			Invalidate(true);
 		}
@@ -182,28 +182,33 @@ namespace Dalrarel.ColorPickers
 			
 			v = (decimal)width / (decimal)i;
 			
-			e.Graphics.FillRectangle(new LinearGradientBrush(ClientRectangle,BackColor,Color.FromArgb(_a,ForeColor),90,false),ClientRectangle);
+			using(LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle,BackColor,Color.FromArgb(_a,ForeColor),90,false))
+				e.Graphics.FillRectangle(brush,ClientRectangle);
 			
 			if(_BorderWidth > 0)
-				e.Graphics.DrawRectangle(new Pen(ForeColor,_BorderWidth),ClientRectangle);
+				using(Pen border = new Pen(ForeColor,_BorderWidth))
+					e.Graphics.DrawRectangle(border,ClientRectangle);
 				
-			e.Graphics.DrawLine(new Pen(LineColor,2),5 + _BorderWidth,height / 2,5 + _BorderWidth + width,height / 2);
+			using(Pen line = new Pen(LineColor,2))
+				e.Graphics.DrawLine(line,5 + _BorderWidth,height / 2,5 + _BorderWidth + width,height / 2);
 			
 			// Ticks are drawn only when they are more than one pixel apart.
 			if(v > 1){
+			using(Pen tick = new Pen(LineColor,1))
 			for( int k = 0 ; k < i ; k++)
 			{
-				e.Graphics.DrawLine(new Pen(LineColor,1),5 + _BorderWidth + Convert.ToInt16((decimal)k * v),height / 2 - 3 ,5 + _BorderWidth + Convert.ToInt16((decimal)k * v), height / 2);
+				e.Graphics.DrawLine(tick,5 + _BorderWidth + Convert.ToInt16((decimal)k * v),height / 2 - 3 ,5 + _BorderWidth + Convert.ToInt16((decimal)k * v), height / 2);
 			}
 			}
 			
 			if(_ShowPregress){
 				StringFormat k = new StringFormat();
 				k.Alignment = StringAlignment.Center;
+				using(SolidBrush text = new SolidBrush(ForeColor))
 				if(!_ShowPercent)
-				e.Graphics.DrawString(Value.ToString(),Font,new SolidBrush(ForeColor),new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
+				e.Graphics.DrawString(Value.ToString(),Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
 				else
-				e.Graphics.DrawString(((decimal)(Value * 100) / (decimal)(_max - _min)).ToString() + "%",Font,new SolidBrush(ForeColor),new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
+				e.Graphics.DrawString(((decimal)(Value - _min) * 100 / (decimal)(_max - _min)).ToString() + "%",Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
 			}
 		}
 	}

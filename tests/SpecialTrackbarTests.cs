@@ -42,17 +42,26 @@ namespace Dalrarel.ColorPickers
 		public void ValueFromCodeMovesTheHandleWithinMinAndMax()
 		{
 			SpecialTrackbar tb = new SpecialTrackbar();
+			tb.PointerWidth = 20;
 			RoundPointer pt = (RoundPointer)tb.Controls[0];
-			tb.Value = 50;
-			Assert.Equal(124, pt.Left);
+			tb.Max = 150;
+			tb.Min = 50;
 			tb.Value = 100;
-			Assert.Equal(248, pt.Left);
-			tb.Value = 0;
+			Assert.Equal(118, pt.Left);
+			Mouse(pt, "OnMouseUp", 0);
+			Assert.Equal(100, tb.Value);
+			tb.Value = 150;
+			Assert.Equal(235, pt.Left);
+			tb.Value = 50;
 			Assert.Equal(0, pt.Left);
-			tb.Value = 101;
-			tb.Value = -1;
-			Assert.Equal(0, tb.Value);
+			tb.Value = 151;
+			tb.Value = 49;
+			Assert.Equal(50, tb.Value);
 			Assert.Equal(0, pt.Left);
+			tb.Max = 100000;
+			tb.Value = 100000;
+			Mouse(pt, "OnMouseUp", 0);
+			Assert.Equal(100000, tb.Value);
 		}
 
 		[Fact]
@@ -65,7 +74,7 @@ namespace Dalrarel.ColorPickers
 			Assert.Equal(100, tb.Max);
 			tb.Max = 200;
 			tb.Value = 150;
-			Assert.Equal(186, tb.Controls[0].Left);
+			Assert.Equal(111, tb.Controls[0].Left);
 		}
 
 		[Fact]
@@ -86,10 +95,12 @@ namespace Dalrarel.ColorPickers
 			Mouse(pt, "OnMouseMove", 140);
 			Mouse(pt, "OnMouseMove", -105);
 			Assert.Equal(100, pt.Left);
+			Mouse(pt, "OnMouseMove", -103);
+			Assert.Equal(0, tb.Value);
 			Mouse(pt, "OnMouseUp", 0);
-			Assert.Equal(4, ends);
+			Assert.Equal(5, ends);
 			Mouse(pt, "OnMouseMove", 20);
-			Assert.Equal(100, pt.Left);
+			Assert.Equal(-3, pt.Left);
 		}
 
 		[Fact]
@@ -98,7 +109,7 @@ namespace Dalrarel.ColorPickers
 			SpecialTrackbar tb = new SpecialTrackbar();
 			tb.Value = 50;
 			tb.Size = new Size(500, 100);
-			Assert.Equal(249, tb.Controls[0].Left);
+			Assert.Equal(177, tb.Controls[0].Left);
 			Assert.Equal(50, tb.Controls[0].Top);
 		}
 
@@ -125,22 +136,23 @@ namespace Dalrarel.ColorPickers
 		{
 			SpecialTrackbar tb = new SpecialTrackbar();
 			tb.Max = 200;
-			tb.Value = 50;
+			tb.Min = 100;
+			tb.Value = 150;
 			tb.ShowPregress = false;
 			Bitmap bare = Render(tb);
 			tb.ShowPregress = true;
 			Assert.False(Same(bare, Render(tb)));
-			Assert.True(Same(WithCaption(tb, bare, "25%"), Render(tb)));
+			Assert.True(Same(WithCaption(tb, bare, "50%"), Render(tb)));
 			tb.ShowPercent = false;
-			Assert.True(Same(WithCaption(tb, bare, "50"), Render(tb)));
+			Assert.True(Same(WithCaption(tb, bare, "150"), Render(tb)));
 		}
 
 		[Fact]
-		public void AlphaOutsideOneTo255IsIgnored()
+		public void AlphaOutsideZeroTo255IsIgnored()
 		{
 			SpecialTrackbar tb = new SpecialTrackbar();
 			Bitmap before = Render(tb);
-			tb.Alpha = 0;
+			tb.Alpha = -1;
 			tb.Alpha = 256;
 			Assert.True(Same(before, Render(tb)));
 			tb.Alpha = 255;
