@@ -11,7 +11,6 @@ namespace Dalrarel.ColorPickers
 	public class RoundPointer : UserControl
 	{
 		private bool CanDrag;
-		private Point position;
 		public delegate void OnEndDragDelegate();
 		private OnEndDragDelegate endDragHandler;
 		public event OnEndDragDelegate EndDrag

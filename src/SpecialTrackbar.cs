@@ -129,7 +129,7 @@ namespace Dalrarel.ColorPickers
 			pt.Top = Height / 2;
 			pt.Left = 0;
 			// Handle moves and releases recompute Value from the handle's position.
-			pt.EndDrag += new RoundPointer.OnEndDragDelegate(End);
+			pt.EndDrag += End;
 			
 			Controls.Add(pt);
 		}
