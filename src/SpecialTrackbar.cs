@@ -15,10 +15,10 @@ namespace Dalrarel.ColorPickers
 			}
 		}
 		public int Alpha {
-			get{ return _a;}
+			get{ return _alpha;}
 			set{
 				if(value >= 0 && value < 256){
-					_a = value;
+					_alpha = value;
 					Invalidate();
 				}
 			}
@@ -117,7 +117,7 @@ namespace Dalrarel.ColorPickers
 		private bool _ShowPregress = true;
 		private bool _ShowPercent = true;
 		
-		private int _a = 150;
+		private int _alpha = 150;
 		
 		private int _BorderWidth = 5;
 		
@@ -182,7 +182,7 @@ namespace Dalrarel.ColorPickers
 			
 			v = (decimal)width / (decimal)i;
 			
-			using(LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle,BackColor,Color.FromArgb(_a,ForeColor),90,false))
+			using(LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle,BackColor,Color.FromArgb(_alpha,ForeColor),90,false))
 				e.Graphics.FillRectangle(brush,ClientRectangle);
 			
 			if(_BorderWidth > 0)
@@ -202,13 +202,13 @@ namespace Dalrarel.ColorPickers
 			}
 			
 			if(_ShowPregress){
-				StringFormat k = new StringFormat();
-				k.Alignment = StringAlignment.Center;
+				StringFormat format = new StringFormat();
+				format.Alignment = StringAlignment.Center;
 				using(SolidBrush text = new SolidBrush(ForeColor))
 				if(!_ShowPercent)
-				e.Graphics.DrawString(Value.ToString(),Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
+				e.Graphics.DrawString(Value.ToString(),Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),format);
 				else
-				e.Graphics.DrawString(((decimal)(Value - _min) * 100 / (decimal)(_max - _min)).ToString() + "%",Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),k);
+				e.Graphics.DrawString(((decimal)(Value - _min) * 100 / (decimal)(_max - _min)).ToString() + "%",Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),format);
 			}
 		}
 	}
