@@ -156,7 +156,7 @@ namespace Dalrarel.ColorPickers
 			v = (decimal)width / (decimal)i;
 			
 
-					int value = Math.Max(_min, Math.Min(_max, _min + Convert.ToInt32((decimal)(pt.Left - _BorderWidth - 5 + pt.ClientRectangle.Width / 2) / v)));
+					int value = Math.Max(_min, Math.Min(_max, _min + Convert.ToInt32((pt.Left - _BorderWidth - 5 + pt.ClientRectangle.Width / 2) / v)));
 					if(value != _value)
 					{
 						_value = value;
@@ -197,7 +197,7 @@ namespace Dalrarel.ColorPickers
 			using(Pen tick = new Pen(LineColor,1))
 			for( int k = 0 ; k < i ; k++)
 			{
-				e.Graphics.DrawLine(tick,5 + _BorderWidth + Convert.ToInt16((decimal)k * v),height / 2 - 3 ,5 + _BorderWidth + Convert.ToInt16((decimal)k * v), height / 2);
+				e.Graphics.DrawLine(tick,5 + _BorderWidth + Convert.ToInt16(k * v),height / 2 - 3 ,5 + _BorderWidth + Convert.ToInt16(k * v), height / 2);
 			}
 			}
 			
@@ -208,7 +208,7 @@ namespace Dalrarel.ColorPickers
 				if(!_ShowPercent)
 				e.Graphics.DrawString(Value.ToString(),Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),format);
 				else
-				e.Graphics.DrawString(((decimal)(Value - _min) * 100 / (decimal)(_max - _min)).ToString() + "%",Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),format);
+				e.Graphics.DrawString(((decimal)(Value - _min) * 100 / (_max - _min)).ToString() + "%",Font,text,new RectangleF(0,_BorderWidth + 1,Width,_BorderWidth + 1 + Font.Height),format);
 			}
 		}
 	}
