@@ -55,9 +55,7 @@ namespace Dalrarel.ColorPickers
 					_value = value;
 		
 					Invalidate();
-					// Handle center sits on the track where End reads this value back. Example: Min
-					// 0, range 100, width 250, border 5: value 50 puts the center at 10 + 117.5.
-					pt.Left = Convert.ToInt32((decimal)(_value - _min) * (Width - 10 - _BorderWidth) / (_max - _min)) + 5 + _BorderWidth - pt.ClientRectangle.Width / 2;
+					PlacePointer();
 				}
 			}
 		}
@@ -163,10 +161,16 @@ namespace Dalrarel.ColorPickers
 						Invalidate();
 					}
 		}
+		// Handle center sits on the track where End reads the value back. Example: Min 0, range
+		// 100, width 250, border 5: value 50 puts the center at 10 + 117.5.
+		private void PlacePointer()
+		{
+			pt.Left = Convert.ToInt32((decimal)(_value - _min) * (Width - 10 - _BorderWidth) / (_max - _min)) + 5 + _BorderWidth - pt.ClientRectangle.Width / 2;
+		}
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize(e);
-			pt.Left = Convert.ToInt32((decimal)(_value - _min) * (Width - 10 - _BorderWidth) / (_max - _min)) + 5 + _BorderWidth - pt.ClientRectangle.Width / 2;
+			PlacePointer();
 			pt.Top = Height / 2;
 			Invalidate(true);
 		}
